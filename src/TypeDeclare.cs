@@ -1,0 +1,13 @@
+using UnityEngine;
+using UnityScript;
+public enum TextTypeEnum
+{
+	GUI_Text,
+	Text_Mesh,
+}
+
+public enum ButtonTypeEnum
+{
+	GUIButton,
+	InGameButton,
+}

@@ -113,11 +113,10 @@ public class Controls : MonoBehaviour
 	public virtual void PrimaryAction()
 	{
 		if (!(ActionLimiter >= 1)) {
-			// Both hands are pushed toward the opponent's chest with force 200, and the chest gets
-			// the opposite push as recoil. The direction is taken from Primary for Primary2 as
-			// well.
+			// Both hands are pushed toward the opponent's chest with force 200, each along its own
+			// line, and the chest gets the opposite push as recoil.
 			Primary.AddForce((OpponentChest.transform.position - Primary.transform.position).normalized * 200);
-			Primary2.AddForce((OpponentChest.transform.position - Primary.transform.position).normalized * 200);
+			Primary2.AddForce((OpponentChest.transform.position - Primary2.transform.position).normalized * 200);
 			Chest.AddForce(-(OpponentChest.transform.position - Primary.transform.position).normalized * 200);
 			Debug.DrawRay(Primary.position, (OpponentChest.transform.position - Primary.transform.position).normalized * 1, Color.green);
 			Debug.DrawRay(Primary2.position, (OpponentChest.transform.position - Primary2.transform.position).normalized * 1, Color.green);

@@ -26,7 +26,7 @@ public class GUIControl : MonoBehaviour
 	public virtual void Start()
 	{
 		if (Control.enabled) {
-			if (ButtonTypeEnum.DefaultGUIButton == ButtonType) StartingCol = guiTexture.color;
+			if (ButtonTypeEnum.GUI_Button == ButtonType) StartingCol = guiTexture.color;
 			if (ButtonType == ButtonTypeEnum.InGameButton) StartingCol = renderer.material.color;
 		}
 	}
@@ -34,7 +34,7 @@ public class GUIControl : MonoBehaviour
 	public virtual void OnTouchStay()
 	{
 		if (Control.enabled) {
-			if (ButtonTypeEnum.DefaultGUIButton == ButtonType) guiTexture.color = PushCol;
+			if (ButtonTypeEnum.GUI_Button == ButtonType) guiTexture.color = PushCol;
 			if (ButtonType == ButtonTypeEnum.InGameButton) renderer.material.color = PushCol;
 			if (!IsAttack) {
 				if (IsForward) Control.Forwards(); else Control.Backwards();
@@ -54,7 +54,7 @@ public class GUIControl : MonoBehaviour
 	public virtual void FixedUpdate()
 	{
 		if (Control.enabled) {
-			if (ButtonTypeEnum.DefaultGUIButton == ButtonType) guiTexture.color = StartingCol;
+			if (ButtonTypeEnum.GUI_Button == ButtonType) guiTexture.color = StartingCol;
 			if (ButtonType == ButtonTypeEnum.InGameButton) renderer.material.color = StartingCol;
 		}
 	}

@@ -8,6 +8,6 @@ public enum TextTypeEnum
 
 public enum ButtonTypeEnum
 {
-	GUIButton,
+	GUI_Button,
 	InGameButton,
 }

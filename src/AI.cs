@@ -29,7 +29,7 @@ public class AI : MonoBehaviour
                 HitCycle += 0.04f;
                 if (((Vector3.Distance(Hand.position, OpponentChest.position) > 0.5f) || (Vector3.Distance(Hand2.position, OpponentChest.position) > 0.5f)))
                 {
-                    if (((Vector3.Distance(Hand.position, OpponentChest.position) < 1.5f) || (Vector3.Distance(Hand2.position, OpponentChest.position) > 1.5f)))
+                    if (((Vector3.Distance(Hand.position, OpponentChest.position) < 1.5f) || (Vector3.Distance(Hand2.position, OpponentChest.position) < 1.5f)))
                     {
                         if ((HitCycle > 1))
                         {

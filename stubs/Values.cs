@@ -174,8 +174,8 @@ namespace UnityEngine
 
 		private static float Degrees(double radians)
 		{
-			float degrees = (float)(radians * 180 / Math.PI) % 360;
-			return degrees < 0 ? degrees + 360 : degrees;
+			float degrees = (float)((radians * 180 / Math.PI + 360) % 360);
+			return degrees >= 360 ? 0 : degrees;
 		}
 	}
 

@@ -37,9 +37,8 @@ public class BarMove : MonoBehaviour
 		if (Move) {
 			// Delta is against the position stored in LateUpdate of the previous frame.
 			DeltaMousePosition = Input.mousePosition.x - MousePositionBuffer;
-			// The bound check uses raw Sensitivity, but the applied step uses Sensitivity * 450 /
-			// Screen.width, so the two differ unless the screen is 450 pixels wide.
-			if (!(transform.localScale.x + (DeltaMousePosition * Sensitivity) >= MaxScale) && !(transform.localScale.x + (DeltaMousePosition * Sensitivity) <= 0)) {
+			// The bound check tests the step that is applied, Sensitivity * 450 / Screen.width.
+			if (!(transform.localScale.x + (DeltaMousePosition * (Sensitivity * 450 / Screen.width)) >= MaxScale) && !(transform.localScale.x + (DeltaMousePosition * (Sensitivity * 450 / Screen.width)) <= 0)) {
 				float x;
 				Vector3 localScale;
 				float positionX;

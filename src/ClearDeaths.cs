@@ -14,8 +14,8 @@ public class ClearDeaths : UnityEngine.MonoBehaviour
 	public virtual void OnMouseDown()
 	{
 		Objects = (PlayerHealth[])UnityEngine.Object.FindObjectsOfType(typeof(PlayerHealth));
-		// Counter is never reset, so only the first click clears deaths; later clicks start past
-		// the end of the array.
+		// Counter starts from 0 on each click, so every click clears every player's deaths.
+		Counter = 0;
 		while (Counter < Objects.Length) {
 			Objects[Counter].ClearDeathsCount();
 			Counter++;

@@ -24,14 +24,14 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None, Escape, Space, Return, UpArrow, DownArrow, RightArrow, LeftArrow,
+		None, Escape,
 		A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
 		Mouse0, Mouse1, Mouse2,
 	}
 
 	public enum TouchPhase
 	{
-		Began, Moved, Stationary, Ended, Canceled,
+		Began, Moved, Ended, Canceled,
 	}
 
 	public struct Touch

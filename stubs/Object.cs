@@ -117,7 +117,7 @@ namespace UnityEngine
 		internal bool kept;
 		internal bool prefab;
 
-		public string name;
+		internal string name;
 		public int layer;
 		public string tag = "Untagged";
 

@@ -62,11 +62,6 @@ namespace UnityEngine
 		public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
-
-		public override string ToString()
-		{
-			return string.Format("({0:0.00}, {1:0.00}, {2:0.00})", x, y, z);
-		}
 	}
 
 	public struct Vector2
@@ -74,7 +69,7 @@ namespace UnityEngine
 		public float x;
 		public float y;
 
-		public Vector2(float x, float y)
+		internal Vector2(float x, float y)
 		{
 			this.x = x;
 			this.y = y;
@@ -91,7 +86,7 @@ namespace UnityEngine
 		public float z;
 		public float w;
 
-		public Quaternion(float x, float y, float z, float w)
+		private Quaternion(float x, float y, float z, float w)
 		{
 			this.x = x;
 			this.y = y;

@@ -21,7 +21,7 @@ public class CameraInputTests : SceneTest
 
 	private static Touch Finger(float x, float y, TouchPhase phase, float dx = 0, float dy = 0)
 	{
-		return new Touch { position = new Vector2(x, y), deltaPosition = new Vector2(dx, dy), phase = phase };
+		return new Touch { position = new Vector3(x, y, 0), deltaPosition = new Vector3(dx, dy, 0), phase = phase };
 	}
 
 	[Fact]

@@ -32,7 +32,7 @@ public abstract class SceneTest
 
 	protected static void AssertNear(Vector3 expected, Vector3 actual, float within = 1e-3f)
 	{
-		Assert.True(Vector3.Distance(expected, actual) < within, $"expected {expected}, got {actual}");
+		Assert.True(Vector3.Distance(expected, actual) < within, $"off by {Vector3.Distance(expected, actual)}");
 	}
 }
 

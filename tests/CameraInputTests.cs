@@ -11,6 +11,14 @@ public class CameraInputTests : SceneTest
 		return eye;
 	}
 
+	// A camera at local z under a pivot at the origin, as the orbit cameras hold it.
+	private static Camera Rig(float z)
+	{
+		Camera eye = Eye("Camera", 0, z);
+		eye.transform.parent = Make("Pivot").transform;
+		return eye;
+	}
+
 	private static GameObject Box(string name, float x, float y, float z, int layer = 0)
 	{
 		GameObject box = Make(name, x, y, z);
@@ -27,9 +35,8 @@ public class CameraInputTests : SceneTest
 	[Fact]
 	public void FollowCameraPicksTargetsLooksAroundAndKeepsClearOfObstacles()
 	{
-		GameObject pivot = Make("Pivot");
-		Camera eye = Eye("Camera", 0, 5);
-		eye.transform.parent = pivot.transform;
+		Camera eye = Rig(5);
+		GameObject pivot = eye.transform.parent.gameObject;
 		CameraLook look = pivot.AddComponent<CameraLook>();
 		look.enabled = false;
 		CameraControl follow = pivot.AddComponent<CameraControl>();
@@ -117,9 +124,8 @@ public class CameraInputTests : SceneTest
 	[Fact]
 	public void OrbitZoomFollowsTheWheelAndThePinchWithinItsLimits()
 	{
-		GameObject pivot = Make("Pivot");
-		Camera eye = Eye("Camera", 0, -1);
-		eye.transform.parent = pivot.transform;
+		Camera eye = Rig(-1);
+		GameObject pivot = eye.transform.parent.gameObject;
 		OrbitCameraZoom zoom = pivot.AddComponent<OrbitCameraZoom>();
 		zoom.CameraTransform = eye.transform;
 		zoom.RayMask = 1 << 9;
@@ -198,9 +204,8 @@ public class CameraInputTests : SceneTest
 	[Fact]
 	public void TouchCameraOrbitsPicksAndReturnsToItsDefaultTarget()
 	{
-		GameObject pivot = Make("Pivot");
-		Camera eye = Eye("Camera", 0, 5);
-		eye.transform.parent = pivot.transform;
+		Camera eye = Rig(5);
+		GameObject pivot = eye.transform.parent.gameObject;
 		TouchCameraControl touch = pivot.AddComponent<TouchCameraControl>();
 		touch.MainCamera = eye;
 		touch.Target = touch.DefaultTarget = Make("Home").transform;

@@ -14,9 +14,12 @@ namespace UnityEngine
 	public static class Time
 	{
 		internal static double now;
+		internal static double fixedNow;
 		internal static double levelStart;
+		internal static bool inFixedStep;
 
-		public static float deltaTime { get { return 0.02f; } }
+		// The frame's game time; in FixedUpdate, the physics step.
+		public static float deltaTime { get { return inFixedStep ? fixedDeltaTime : 0.02f * timeScale; } }
 		public static float fixedDeltaTime { get { return 0.02f; } }
 		public static float timeScale { get; set; }
 		public static float timeSinceLevelLoad { get { return (float)(now - levelStart); } }
@@ -280,7 +283,8 @@ namespace UnityEngine
 			foreach (var go in objects.ToArray()) go.DestroyTree();
 			routines.Clear();
 			frame = 0;
-			Time.now = Time.levelStart = 0;
+			Time.now = Time.fixedNow = Time.levelStart = 0;
+			Time.inFixedStep = false;
 			Time.timeScale = 1;
 			Input.Reset();
 			Screen.SetResolution(1024, 768, false);
@@ -299,8 +303,9 @@ namespace UnityEngine
 			return go;
 		}
 
-		// Runs frames: Start, FixedUpdate, the coroutines due, Update, LateUpdate; then the keys of the
-		// frame are forgotten, game time advances and a level load finishes.
+		// Runs frames: Start, FixedUpdate once for each physics step of game time the frame brings, the
+		// coroutines due, Update, LateUpdate; then the keys of the frame are forgotten, game time
+		// advances and a level load finishes.
 		public static void Frame(int count = 1)
 		{
 			for (int i = 0; i < count; i++) {
@@ -310,7 +315,10 @@ namespace UnityEngine
 					behaviour.started = true;
 					Call(behaviour, "Start", null);
 				}
-				Each("FixedUpdate");
+				double frameEnd = Time.now + Time.deltaTime;
+				Time.inFixedStep = true;
+				for (; Time.fixedNow + 1e-6 < frameEnd; Time.fixedNow += Time.fixedDeltaTime) Each("FixedUpdate");
+				Time.inFixedStep = false;
 				foreach (var routine in routines.ToArray()) {
 					if (!routine.owner.gameObject.activeInHierarchy || routine.owner.destroyed) routines.Remove(routine);
 					else if (frame >= routine.frame && Time.now + 1e-6 >= routine.time) Step(routine);
@@ -319,7 +327,7 @@ namespace UnityEngine
 				Each("LateUpdate");
 				Input.EndFrame();
 				frame++;
-				Time.now += Time.deltaTime * Time.timeScale;
+				Time.now += Time.deltaTime;
 				if (Application.loading) {
 					Application.loading = false;
 					foreach (var go in objects.ToArray()) if (go.transform.parent == null && !go.kept && !go.prefab) go.DestroyTree();

@@ -33,10 +33,17 @@ public class MenuTests : SceneTest
 		Host.Frame();
 		Assert.False(shower.Menu.activeInHierarchy);
 
-		TimeScaleOnMouse slow = Make("Slow").AddComponent<TimeScaleOnMouse>();
-		slow.TimeScale = 0.5f;
-		Click(slow, "OnMouseUp");
-		Assert.Equal(0.5f, Time.timeScale);
+		// Game time and physics steps follow the buttons' time scale: pause, then resume.
+		GameManager counter = Make("Manager").AddComponent<GameManager>();
+		counter.Get = true;
+		TimeScaleOnMouse button = Make("Button").AddComponent<TimeScaleOnMouse>();
+		foreach (var (scale, step) in new[] { (0.5f, 0.02f), (0f, 0f), (1f, 0.04f) }) {
+			button.TimeScale = scale;
+			Click(button, "OnMouseUp");
+			float before = counter.Counter;
+			Host.Frame(2);
+			Assert.Equal(before + step, counter.Counter, 4);
+		}
 
 		for (int id = 0; id < 2; id++) Make("Health").AddComponent<PlayerHealth>().OpponentID = id;
 		ClearDeaths clear = Make("Clear").AddComponent<ClearDeaths>();

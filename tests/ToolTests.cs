@@ -65,7 +65,8 @@ public class ToolTests : SceneTest
 	{
 		GUIText text = Make("Fps").AddComponent<GUIText>();
 		text.gameObject.AddComponent<FPS>();
-		Host.Frame(25);
+		Time.timeScale = 0.5f;
+		Host.Frame(51);
 		Assert.Equal("050 FPS", text.text);
 		FPS alone = Make("Alone").AddComponent<FPS>();
 		Host.Frame();

@@ -81,6 +81,12 @@ public class Balance : MonoBehaviour
             }
             if ((IsStanding == true))
             {
+                // Pitch torque is proportional to the chest's z offset from the feet, scaled by
+                // Sensitivity.
+                float BufferX = ((Chest.position.z - transform.position.z) * Sensitivity);
+                Vector3 Torque = Controller.relativeTorque;
+                float _13 = Torque.x = BufferX;
+                Vector3 _14 = Controller.relativeTorque = Torque;
                 // A chest more than 2 out along z from the feet, or below them, ends holding for
                 // good and removes the pitch torque.
                 if (((((Chest.position.z - transform.position.z) > 2) || ((Chest.position.z - transform.position.z) < -2)) || ((Chest.position.y - transform.position.y) < 0)))
@@ -91,12 +97,6 @@ public class Balance : MonoBehaviour
                     Vector3 _12 = Controller.relativeTorque = TorquePrev;
                     IsHolding = false;
                 }
-                // Pitch torque is proportional to the chest's z offset from the feet, scaled by
-                // Sensitivity.
-                float BufferX = ((Chest.position.z - transform.position.z) * Sensitivity);
-                Vector3 Torque = Controller.relativeTorque;
-                float _13 = Torque.x = BufferX;
-                Vector3 _14 = Controller.relativeTorque = Torque;
                 if ((IsFlying == true))
                 {
                     // Landing restores the saved forces, constraints and rotations in order; each

@@ -36,6 +36,18 @@ public class GUITExtureDrag : MonoBehaviour
 
 	public virtual void FixedUpdate () 
 	{
+		// Pointer fractions are compared against the bounds. Leaving them pauses the drag until
+		// the pointer comes back.
+		if (Input.mousePosition.x / Screen.width >= MinX && 
+			Input.mousePosition.x / Screen.width <= MaxX &&
+		    Input.mousePosition.y / Screen.height >= MinY && 
+			Input.mousePosition.y / Screen.height <= MaxY)
+		{
+			TempDrag = true;
+		}
+		else
+			TempDrag = false;
+
 		// Movement needs both the press and the pointer inside the bounds.
 		if (Drag == true && TempDrag == true) 
 		{
@@ -54,18 +66,6 @@ public class GUITExtureDrag : MonoBehaviour
 				transform.position = newPos;
 			}
 		}
-		
-		// Pointer fractions are compared against the bounds. Leaving them pauses the drag until
-		// the pointer comes back.
-		if (Input.mousePosition.x / Screen.width >= MinX && 
-			Input.mousePosition.x / Screen.width <= MaxX &&
-		    Input.mousePosition.y / Screen.height >= MinY && 
-			Input.mousePosition.y / Screen.height <= MaxY)
-		{
-			TempDrag = true;
-		}
-		else
-			TempDrag = false;
 	}
 
 	public virtual void Main ()

@@ -58,6 +58,7 @@ public class BalanceTests : SceneTest
 		f.Chest.transform.position = new Vector3(0, 1.4f, 2.5f);
 		Host.Frame(2);
 		Assert.False(f.Balance.IsHolding);
+		Assert.Equal(0, f.ChestForce.relativeTorque.x);
 		Assert.False(joint);
 		Assert.False(f.Legs.activeInHierarchy);
 		Assert.False(f.Controls.enabled);

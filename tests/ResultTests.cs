@@ -128,7 +128,7 @@ public class ResultTests : SceneTest
 		Host.Frame(30);
 		Assert.Equal("Player 1", manager.WinText.guiText.text);
 		Assert.Equal(1, PlayerPrefs.GetInt("Player0Deaths"));
-		Assert.Equal("Побед: 1", health2.DeathsIndicator.text);
+		Assert.Equal("Wins: 1", health2.DeathsIndicator.text);
 	}
 
 	[Fact]

@@ -54,10 +54,11 @@ public class ToolTests : SceneTest
 		Host.Frame();
 		AssertNear(new Vector3(0.75f, 0.25f, 0), knob.transform.position);
 		Input.mousePosition = new Vector3(1000, 192, 0);
-		Host.Frame(2);
-		Input.mousePosition = new Vector3(1010, 192, 0);
 		Host.Frame();
-		Assert.Equal(1000 / 1024f, knob.transform.position.x, 4);
+		Assert.Equal(0.75f, knob.transform.position.x, 4);
+		Input.mousePosition = new Vector3(800, 192, 0);
+		Host.Frame();
+		Assert.Equal(800 / 1024f, knob.transform.position.x, 4);
 	}
 
 	[Fact]

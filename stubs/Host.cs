@@ -232,7 +232,7 @@ namespace UnityEngine
 
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color)
 		{
-			lines.Add((start, start + dir, color));
+			DrawLine(start, start + dir, color);
 		}
 	}
 

@@ -12,10 +12,11 @@ public class CameraInputTests : SceneTest
 	}
 
 	// A camera at local z under a pivot at the origin, as the orbit cameras hold it.
-	private static Camera Rig(float z)
+	private static Camera Rig(float z, out GameObject pivot)
 	{
 		Camera eye = Eye("Camera", 0, z);
-		eye.transform.parent = Make("Pivot").transform;
+		pivot = Make("Pivot");
+		eye.transform.parent = pivot.transform;
 		return eye;
 	}
 
@@ -35,8 +36,7 @@ public class CameraInputTests : SceneTest
 	[Fact]
 	public void FollowCameraPicksTargetsLooksAroundAndKeepsClearOfObstacles()
 	{
-		Camera eye = Rig(5);
-		GameObject pivot = eye.transform.parent.gameObject;
+		Camera eye = Rig(5, out GameObject pivot);
 		CameraLook look = pivot.AddComponent<CameraLook>();
 		look.enabled = false;
 		CameraControl follow = pivot.AddComponent<CameraControl>();
@@ -124,8 +124,7 @@ public class CameraInputTests : SceneTest
 	[Fact]
 	public void OrbitZoomFollowsTheWheelAndThePinchWithinItsLimits()
 	{
-		Camera eye = Rig(-1);
-		GameObject pivot = eye.transform.parent.gameObject;
+		Camera eye = Rig(-1, out GameObject pivot);
 		OrbitCameraZoom zoom = pivot.AddComponent<OrbitCameraZoom>();
 		zoom.CameraTransform = eye.transform;
 		zoom.RayMask = 1 << 9;
@@ -204,8 +203,7 @@ public class CameraInputTests : SceneTest
 	[Fact]
 	public void TouchCameraOrbitsPicksAndReturnsToItsDefaultTarget()
 	{
-		Camera eye = Rig(5);
-		GameObject pivot = eye.transform.parent.gameObject;
+		Camera eye = Rig(5, out GameObject pivot);
 		TouchCameraControl touch = pivot.AddComponent<TouchCameraControl>();
 		touch.MainCamera = eye;
 		touch.Target = touch.DefaultTarget = Make("Home").transform;

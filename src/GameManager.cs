@@ -53,7 +53,7 @@ public class GameManager : MonoBehaviour
 	{
 		// Set guards against a second call declaring another winner for the same round.
 		if (!Set) {
-			if (1 == PlayerPrefs.GetInt("Language", 0)) WinText.guiText.text = Players[Player]; else WinText.guiText.text = PlayersEng[Player];
+			if (1 == PlayerPrefs.GetInt("Language", 0) || PlayerPrefs.GetString("Language") == "Russian") WinText.guiText.text = Players[Player]; else WinText.guiText.text = PlayersEng[Player];
 			WinText.SetActive(true);
 			Control1.enabled = false;
 			Control2.enabled = false;

@@ -88,6 +88,16 @@ public class ResultTests : SceneTest
 	}
 
 	[Fact]
+	public void RussianChosenInTheMenuShowsTheRussianResult()
+	{
+		PlayerPrefs.SetString("Language", "Russian");
+		health2.Health = 0;
+		Host.Frame(52);
+		Assert.Equal("Побед: 1", health2.DeathsIndicator.text);
+		Assert.Equal("Игрок 1", manager.WinText.guiText.text);
+	}
+
+	[Fact]
 	public void BothDownWithinHalfASecondIsADraw()
 	{
 		health1.Health = 0;

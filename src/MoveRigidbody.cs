@@ -53,13 +53,16 @@ public class MoveRigidbody : MonoBehaviour
 							{
 								// Grabbed bodies are made non-kinematic so velocity moves them.
 								body.rigidbody.isKinematic = false;
+								// Touches that grabbed nothing hold an empty place, so each body stays at its
+								// touch's index.
+								while (Currents.Count < TouchArray) Currents.Add(null);
 								Currents.Insert(TouchArray, body.rigidbody);
 								// One Distance is shared by all touches, so the latest grab sets
 								// it for every touch.
 								Distance = Vector3.Distance(transform.position, body.transform.position);
 							}
 						
-					if (Currents.Count > TouchArray)
+					if (Currents.Count > TouchArray && Currents[TouchArray] != null)
 						Currents[TouchArray].velocity = ((transform.position + (camera.ScreenPointToRay(Input.GetTouch(TouchArray).position).direction * Distance)) - Currents[TouchArray].transform.position) * Strength;
 					
 					if (Input.GetTouch(TouchArray).phase == TouchPhase.Ended || Input.GetTouch(TouchArray).phase == TouchPhase.Canceled)
@@ -87,7 +90,7 @@ public class MoveRigidbody : MonoBehaviour
 			
 			if (Current != null)
 				if (!Current.isKinematic)
-					Current.velocity = ((transform.position + (camera.ScreenPointToRay(Input.mousePosition).direction * Distance)) - Current.transform.position) * 5f;
+					Current.velocity = ((transform.position + (camera.ScreenPointToRay(Input.mousePosition).direction * Distance)) - Current.transform.position) * Strength;
 			
 			// Releasing clears the reference, but the body stays non-kinematic.
 			if (Input.GetKeyUp("mouse 0"))

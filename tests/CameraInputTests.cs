@@ -256,9 +256,9 @@ public class CameraInputTests : SceneTest
 		Rigidbody left = Box("Left", 0, 0, 0).AddComponent<Rigidbody>(), right = Box("Right", 0, 0, 0).AddComponent<Rigidbody>();
 		left.position = Along(300);
 		right.position = Along(700);
-		Input.touches = new[] { Finger(300, 384, TouchPhase.Began), Finger(700, 384, TouchPhase.Began) };
+		Input.touches = new[] { Finger(100, 384, TouchPhase.Began), Finger(300, 384, TouchPhase.Began), Finger(700, 384, TouchPhase.Began) };
 		Host.Frame();
-		Input.touches = new[] { Finger(250, 384, TouchPhase.Moved), Finger(800, 384, TouchPhase.Moved) };
+		Input.touches = new[] { Finger(100, 384, TouchPhase.Moved), Finger(250, 384, TouchPhase.Moved), Finger(800, 384, TouchPhase.Moved) };
 		Host.Frame();
 		AssertNear((Along(250) - left.position) * 5, left.velocity);
 		AssertNear((Along(800) - right.position) * 5, right.velocity);

@@ -10,7 +10,7 @@ public class TouchCameraControl : MonoBehaviour
     public bool DoSyncPosition;
     public Vector3 velocity = Vector3.zero;
     public bool Smart;
-    public float TargetVelocity;
+    public float TargetVelocity = 1;
     public float TargetVelocityCalculator;
     public Vector3 TargetBuff1;
     public Vector3 TargetBuff2;
@@ -77,7 +77,7 @@ public class TouchCameraControl : MonoBehaviour
             Vector3 _10 = MainCamera.transform.localPosition = Pos;
         }
         // Smart mode samples how far the target moved over two steps, adding 0.1 so TargetVelocity
-        // is never zero; it then divides the damping time.
+        // is never zero; it then divides the damping time, which it leaves as is at its default of 1.
         if (Smart)
         {
             TargetVelocityCalculator += 0.5f;

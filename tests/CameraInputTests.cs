@@ -207,6 +207,8 @@ public class CameraInputTests : SceneTest
 		TouchCameraControl touch = pivot.AddComponent<TouchCameraControl>();
 		touch.MainCamera = eye;
 		touch.Target = touch.DefaultTarget = Make("Home").transform;
+		touch.DoSyncPosition = true;
+		touch.Speed = 1;
 		GameObject fighter = Box("Fighter", 0, 0, -3);
 		fighter.tag = "Followable";
 		Input.mousePosition = new Vector3(512, 384, 0);
@@ -217,6 +219,7 @@ public class CameraInputTests : SceneTest
 		Input.touches = new[] { Finger(0, 0, TouchPhase.Moved, 10, 4), Finger(0, 0, TouchPhase.Moved, 20, 8) };
 		Host.Frame();
 		AssertNear(new Vector3(6, 15, 0), pivot.transform.rotation.eulerAngles);
+		Assert.True(pivot.transform.position.z < 0);
 		Input.touches = new Touch[3];
 		Host.Frame();
 		Assert.Equal(touch.DefaultTarget, touch.Target);

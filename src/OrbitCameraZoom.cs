@@ -37,10 +37,11 @@ public class OrbitCameraZoom : MonoBehaviour
 	public virtual void Update ()
 	{
 		var ray = new RaycastHit();
-		// Casts from the pivot outward toward the camera to find what lies between.
+		// Casts from the pivot outward toward the camera, as far as Zoom and the 0.3 clearance, to find
+		// what lies between.
 		var Ray = new Ray(CameraTransform.position + -(CameraTransform.position - transform.position), (CameraTransform.position - transform.position));
 		
-		if (Physics.Raycast(Ray, out ray, Zoom * 2F, RayMask) == true)
+		if (Physics.Raycast(Ray, out ray, Zoom + 0.3F, RayMask) == true)
 		{
 			// Stops 0.3 units short of the hit so the camera stays in front of the surface.
 			CurrentZoom = ray.distance - 0.3f;

@@ -128,6 +128,7 @@ public class CameraInputTests : SceneTest
 		OrbitCameraZoom zoom = pivot.AddComponent<OrbitCameraZoom>();
 		zoom.CameraTransform = eye.transform;
 		zoom.RayMask = 1 << 9;
+		GameObject wall = Box("Wall", 0, 0, -4, 9);
 		Input.SetAxis("ScrollWheel", 10);
 		Host.Frame();
 		Assert.Equal(4.5f, zoom.Zoom, 4);
@@ -137,7 +138,7 @@ public class CameraInputTests : SceneTest
 		Assert.Equal(-2.6f, eye.transform.localPosition.z, 4);
 		Input.SetAxis("ScrollWheel", 0);
 		zoom.Zoom = 5;
-		Box("Wall", 0, 0, -3, 9);
+		wall.transform.position = new Vector3(0, 0, -3);
 		zoom.FOVZoom = true;
 		Host.Frame();
 		Assert.Equal(2.2f, eye.fov, 4);

@@ -16,8 +16,8 @@ public class HealthRecordSwitcher : MonoBehaviour // public
 	{
 		if(((Timed))){
 			TimeOut -= Time.fixedDeltaTime;
-			// When Timed, replay starts automatically after TimeOut seconds.
-			if(((TimeOut <= 0))) { Play = true; }
+			// When Timed, replay starts automatically once after TimeOut seconds; a click can still stop it.
+			if(((TimeOut <= 0))) { Play = true; Timed = false; }
 		}
 	}
 	#endregion

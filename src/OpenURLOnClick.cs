@@ -14,7 +14,7 @@ public class OpenURLOnClick : MonoBehaviour
 		URL = string.Empty;
 	}
 	
-	public virtual void OnMouseUp () 
+	public virtual void OnMouseUpAsButton () 
 	{
 		Application.OpenURL(URL);
 	}

@@ -274,7 +274,7 @@ public class MenuTests : SceneTest
 		StringWriter output = new StringWriter();
 		TextWriter console = System.Console.Out;
 		System.Console.SetOut(output);
-		Click(link, "OnMouseUp");
+		Click(link, "OnMouseUpAsButton");
 		Click(Make("Quit").AddComponent<QuitApplicationOnMouse>());
 		System.Console.SetOut(console);
 		Assert.Contains("http://localhost/", output.ToString());

@@ -77,7 +77,8 @@ public class TouchCameraControl : MonoBehaviour
             Vector3 _10 = MainCamera.transform.localPosition = Pos;
         }
         // Smart mode samples how far the target moved over two steps, adding 0.1 so TargetVelocity
-        // is never zero; it then divides the damping time, which it leaves as is at its default of 1.
+        // is never zero; it then divides the damping time. Without Smart it keeps its value, 1 by
+        // default.
         if (Smart)
         {
             TargetVelocityCalculator += 0.5f;

@@ -85,16 +85,16 @@ public class Balance : MonoBehaviour
                 // Sensitivity.
                 float BufferX = ((Chest.position.z - transform.position.z) * Sensitivity);
                 Vector3 Torque = Controller.relativeTorque;
-                float _13 = Torque.x = BufferX;
-                Vector3 _14 = Controller.relativeTorque = Torque;
+                Torque.x = BufferX;
+                Controller.relativeTorque = Torque;
                 // A chest more than 2 out along z from the feet, or below them, ends holding for
                 // good and removes the pitch torque.
                 if (((((Chest.position.z - transform.position.z) > 2) || ((Chest.position.z - transform.position.z) < -2)) || ((Chest.position.y - transform.position.y) < 0)))
                 {
                     int ZeroX = 0;
                     Vector3 TorquePrev = Controller.relativeTorque;
-                    float _11 = TorquePrev.x = ZeroX;
-                    Vector3 _12 = Controller.relativeTorque = TorquePrev;
+                    TorquePrev.x = ZeroX;
+                    Controller.relativeTorque = TorquePrev;
                     IsHolding = false;
                 }
                 if ((IsFlying == true))
@@ -137,8 +137,8 @@ public class Balance : MonoBehaviour
                 // to balance.
                 float BufferX = (-Controller.rigidbody.angularVelocity.x);
                 Vector3 Torque = Controller.relativeTorque;
-                float _15 = Torque.x = BufferX;
-                Vector3 _16 = Controller.relativeTorque = Torque;
+                Torque.x = BufferX;
+                Controller.relativeTorque = Torque;
                 Debug.DrawLine((Chest.position + Chest.TransformDirection(Vector3.back)), (Chest.position + Chest.TransformDirection(Vector3.forward)), Color.yellow);
                 Debug.DrawLine((Chest.position + Vector3.back), (Chest.position + Vector3.forward), Color.yellow);
                 Debug.DrawRay(Chest.position, Vector3.down, Color.yellow);

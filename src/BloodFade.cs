@@ -14,16 +14,16 @@ public class BloodFade : MonoBehaviour
         transform.parent.transform.parent = GameObject.FindGameObjectWithTag("ParticleCollector").transform;
         float Red = ColorBright;
         Color Colors = renderer.material.color;
-        float _16 = Colors.r = Red;
-        Color _17 = renderer.material.color = Colors;
+        Colors.r = Red;
+        renderer.material.color = Colors;
         float Scalar = (ColorBright / 7f);
         Vector3 Scale = transform.localScale;
-        float _18 = Scale.x = Scalar;
-        Vector3 _19 = transform.localScale = Scale;
-        float _20 = Scalar = (ColorBright / 7f);
+        Scale.x = Scalar;
+        transform.localScale = Scale;
+        Scalar = (ColorBright / 7f);
         Scale = transform.localScale;
-        float _21 = Scale.z = Scalar;
-        Vector3 _22 = transform.localScale = Scale;
+        Scale.z = Scalar;
+        transform.localScale = Scale;
     }
 
     public virtual void FixedUpdate()
@@ -32,12 +32,12 @@ public class BloodFade : MonoBehaviour
         // from full alpha.
         float Alpha = (renderer.material.color.a - 0.0025f);
         Color Colors = renderer.material.color;
-        float _23 = Colors.a = Alpha;
-        Color _24 = renderer.material.color = Colors;
+        Colors.a = Alpha;
+        renderer.material.color = Colors;
         float Red = (renderer.material.color.r - 0.0015f);
         Colors = renderer.material.color;
-        float _25 = Colors.r = Red;
-        Color _26 = renderer.material.color = Colors;
+        Colors.r = Red;
+        renderer.material.color = Colors;
         if ((renderer.material.color.a < 0.05f))
         {
             // Destroys the parent so the holder goes with the mark.

@@ -46,31 +46,31 @@ public class CameraLook : MonoBehaviour
                     float AngleVertical = (transform.localRotation.eulerAngles.y + ((Input.GetTouch((TouchCount - 1)).deltaPosition.x * HandheldSensitivity) * (camera.fov / DefaultFOV)));
                     Quaternion RotatorVertical = transform.localRotation;
                     Vector3 EulersVertical = RotatorVertical.eulerAngles;
-                    float _27 = EulersVertical.y = AngleVertical;
-                    Vector3 _28 = RotatorVertical.eulerAngles = EulersVertical;
-                    Quaternion _29 = transform.localRotation = RotatorVertical;
+                    EulersVertical.y = AngleVertical;
+                    RotatorVertical.eulerAngles = EulersVertical;
+                    transform.localRotation = RotatorVertical;
                     // Vertical drag is negated so that dragging up tilts the view up.
                     float AngleHorizontal = (transform.localRotation.eulerAngles.x + ((-Input.GetTouch((TouchCount - 1)).deltaPosition.y * HandheldSensitivity) * (camera.fov / DefaultFOV)));
                     Quaternion RotatorHorizontal = transform.localRotation;
                     Vector3 EulersHorizontal = RotatorHorizontal.eulerAngles;
-                    float _30 = EulersHorizontal.x = AngleHorizontal;
-                    Vector3 _31 = RotatorHorizontal.eulerAngles = EulersHorizontal;
-                    Quaternion _32 = transform.localRotation = RotatorHorizontal;
+                    EulersHorizontal.x = AngleHorizontal;
+                    RotatorHorizontal.eulerAngles = EulersHorizontal;
+                    transform.localRotation = RotatorHorizontal;
                 }
                 else
                 {
                     float AngleVertical = (transform.localRotation.eulerAngles.y + (Input.GetTouch((TouchCount - 1)).deltaPosition.x * HandheldSensitivity));
                     Quaternion RotatorVertical = transform.localRotation;
                     Vector3 EulersVertical = RotatorVertical.eulerAngles;
-                    float _33 = EulersVertical.y = AngleVertical;
-                    Vector3 _34 = RotatorVertical.eulerAngles = EulersVertical;
-                    Quaternion _35 = transform.localRotation = RotatorVertical;
+                    EulersVertical.y = AngleVertical;
+                    RotatorVertical.eulerAngles = EulersVertical;
+                    transform.localRotation = RotatorVertical;
                     float AngleHorizontal = (transform.localRotation.eulerAngles.x + (-Input.GetTouch((TouchCount - 1)).deltaPosition.y * HandheldSensitivity));
                     Quaternion RotatorHorizontal = transform.localRotation;
                     Vector3 EulersHorizontal = RotatorHorizontal.eulerAngles;
-                    float _36 = EulersHorizontal.x = AngleHorizontal;
-                    Vector3 _37 = RotatorHorizontal.eulerAngles = EulersHorizontal;
-                    Quaternion _38 = transform.localRotation = RotatorHorizontal;
+                    EulersHorizontal.x = AngleHorizontal;
+                    RotatorHorizontal.eulerAngles = EulersHorizontal;
+                    transform.localRotation = RotatorHorizontal;
                 }
             }
         }
@@ -88,30 +88,30 @@ public class CameraLook : MonoBehaviour
                     float AngleVertical = (transform.localRotation.eulerAngles.y + ((DeltaMousePosition.x * DesktopSensitivity) * (camera.fov / DefaultFOV)));
                     Quaternion RotatorVertical = transform.localRotation;
                     Vector3 EulersVertical = RotatorVertical.eulerAngles;
-                    float _39 = EulersVertical.y = AngleVertical;
-                    Vector3 _40 = RotatorVertical.eulerAngles = EulersVertical;
-                    Quaternion _41 = transform.localRotation = RotatorVertical;
+                    EulersVertical.y = AngleVertical;
+                    RotatorVertical.eulerAngles = EulersVertical;
+                    transform.localRotation = RotatorVertical;
                     float AngleHorizontal = (transform.localRotation.eulerAngles.x + ((-DeltaMousePosition.y * DesktopSensitivity) * (camera.fov / DefaultFOV)));
                     Quaternion RotatorHorizontal = transform.localRotation;
                     Vector3 EulersHorizontal = RotatorHorizontal.eulerAngles;
-                    float _42 = EulersHorizontal.x = AngleHorizontal;
-                    Vector3 _43 = RotatorHorizontal.eulerAngles = EulersHorizontal;
-                    Quaternion _44 = transform.localRotation = RotatorHorizontal;
+                    EulersHorizontal.x = AngleHorizontal;
+                    RotatorHorizontal.eulerAngles = EulersHorizontal;
+                    transform.localRotation = RotatorHorizontal;
                 }
                 else
                 {
                     float AngleVertical = (transform.localRotation.eulerAngles.y + (DeltaMousePosition.x * DesktopSensitivity));
                     Quaternion RotatorVertical = transform.localRotation;
                     Vector3 EulersVertical = RotatorVertical.eulerAngles;
-                    float _45 = EulersVertical.y = AngleVertical;
-                    Vector3 _46 = RotatorVertical.eulerAngles = EulersVertical;
-                    Quaternion _47 = transform.localRotation = RotatorVertical;
+                    EulersVertical.y = AngleVertical;
+                    RotatorVertical.eulerAngles = EulersVertical;
+                    transform.localRotation = RotatorVertical;
                     float AngleHorizontal = (transform.localRotation.eulerAngles.x + (-DeltaMousePosition.y * DesktopSensitivity));
                     Quaternion RotatorHorizontal = transform.localRotation;
                     Vector3 EulersHorizontal = RotatorHorizontal.eulerAngles;
-                    float _48 = EulersHorizontal.x = AngleHorizontal;
-                    Vector3 _49 = RotatorHorizontal.eulerAngles = EulersHorizontal;
-                    Quaternion _50 = transform.localRotation = RotatorHorizontal;
+                    EulersHorizontal.x = AngleHorizontal;
+                    RotatorHorizontal.eulerAngles = EulersHorizontal;
+                    transform.localRotation = RotatorHorizontal;
                 }
             }
         }

@@ -51,8 +51,8 @@ public class PlayerHealth : MonoBehaviour
             // 100 pixels wide.
             float FillerWidth = (FillerStartingWidth * (Health / 100));
             Rect InsetBuffer = GuiFiller.pixelInset;
-            float _1 = InsetBuffer.width = FillerWidth;
-            Rect _2 = GuiFiller.pixelInset = InsetBuffer;
+            InsetBuffer.width = FillerWidth;
+            GuiFiller.pixelInset = InsetBuffer;
         }
         else
         {
@@ -62,8 +62,8 @@ public class PlayerHealth : MonoBehaviour
             {
                 int BufferW = 0;
                 Rect InsetBuffer = GuiFiller.pixelInset;
-                float _3 = InsetBuffer.width = BufferW;
-                Rect _4 = GuiFiller.pixelInset = InsetBuffer;
+                InsetBuffer.width = BufferW;
+                GuiFiller.pixelInset = InsetBuffer;
                 Health = 0;
                 Legs.IsHolding = false;
                 Manager.Get = true;

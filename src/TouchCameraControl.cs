@@ -25,15 +25,15 @@ public class TouchCameraControl : MonoBehaviour
             float Angle = (transform.rotation.eulerAngles.x + ((Input.GetTouch(0).deltaPosition.y + Input.GetTouch(1).deltaPosition.y) / 2f));
             Quaternion Rot = transform.rotation;
             Vector3 Eulers = Rot.eulerAngles;
-            float _1 = Eulers.x = Angle;
-            Vector3 _2 = Rot.eulerAngles = Eulers;
-            Quaternion _3 = transform.rotation = Rot;
+            Eulers.x = Angle;
+            Rot.eulerAngles = Eulers;
+            transform.rotation = Rot;
             Angle = (transform.rotation.eulerAngles.y + ((Input.GetTouch(0).deltaPosition.x + Input.GetTouch(1).deltaPosition.x) / 2f));
             Rot = transform.rotation;
             Eulers = Rot.eulerAngles;
-            float _4 = Eulers.y = Angle;
-            Vector3 _5 = Rot.eulerAngles = Eulers;
-            Quaternion _6 = transform.rotation = Rot;
+            Eulers.y = Angle;
+            Rot.eulerAngles = Eulers;
+            transform.rotation = Rot;
         }
         // One finger picks a new target, taking it only when the raycast hits an object tagged
         // "Followable"; the ray uses Input.mousePosition.
@@ -66,15 +66,15 @@ public class TouchCameraControl : MonoBehaviour
         {
             float BuffZ = (Hit.distance - 0.2f);
             Vector3 Pos = MainCamera.transform.localPosition;
-            float _7 = Pos.z = BuffZ;
-            Vector3 _8 = MainCamera.transform.localPosition = Pos;
+            Pos.z = BuffZ;
+            MainCamera.transform.localPosition = Pos;
         }
         else
         {
             int BuffZ = 5;
             Vector3 Pos = MainCamera.transform.localPosition;
-            float _9 = Pos.z = BuffZ;
-            Vector3 _10 = MainCamera.transform.localPosition = Pos;
+            Pos.z = BuffZ;
+            MainCamera.transform.localPosition = Pos;
         }
         // Smart mode samples how far the target moved over two steps, adding 0.1 so TargetVelocity
         // is never zero; it then divides the damping time. Without Smart it keeps its value, 1 by

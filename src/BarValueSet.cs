@@ -25,8 +25,12 @@ public class BarValueSet : MonoBehaviour // public
 		// Maps the saved value to bar scale, e.g. MinValue 0, MaxValue 100, stored 50 gives scale
 		// 0.5.
 		val = (PlayerPrefs.GetFloat(Prefs, Value) - MinValue)/MaxValue;
-		{Vector3 __temp_assign_19 =transform.localScale; var __temp_assign_20 =val; var __temp_assign_21 =__temp_assign_20; __temp_assign_19.x=(__temp_assign_21); transform.localScale=(__temp_assign_19);}
-		{Vector3 __temp_assign_22 =transform.localPosition; var __temp_assign_23 =Bar.Offset + transform.localScale.x*5; var __temp_assign_24 =__temp_assign_23; __temp_assign_22.x=(__temp_assign_24); transform.localPosition=(__temp_assign_22);}
+		Vector3 localScale = transform.localScale;
+		localScale.x = val;
+		transform.localScale = localScale;
+		Vector3 localPosition = transform.localPosition;
+		localPosition.x = Bar.Offset + transform.localScale.x*5;
+		transform.localPosition = localPosition;
 	}
 	
 	public virtual void Update()

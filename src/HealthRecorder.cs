@@ -34,22 +34,20 @@ public class HealthRecorder : MonoBehaviour // public
 			ArrayCounter += 0.5f;
 			if(((RecordedHealth[(int)ArrayCounter] > 0))){
 				float val;
-				Rect __temp_assign_28;
-				Rect __temp_assign_29;
+				Rect inset;
 				// Eases the bar toward the recorded share of full width, health being out of 100;
 				// zero or negative health drains the bar to 0.
 				val = Mathf.Lerp(Health.GuiFiller.pixelInset.width, Health.FillerStartingWidth*(RecordedHealth[(int)ArrayCounter]/100), 0.2f);
-				__temp_assign_28=Health.GuiFiller.pixelInset;
-				var __temp_assign_30 =val; var __temp_assign_31 =__temp_assign_30; __temp_assign_28.width=(__temp_assign_31);
-				Health.GuiFiller.pixelInset=(__temp_assign_29=__temp_assign_28);
+				inset = Health.GuiFiller.pixelInset;
+				inset.width = val;
+				Health.GuiFiller.pixelInset = inset;
 			} else{
 				float val;
-				Rect __temp_assign_32;
-				Rect __temp_assign_33;
+				Rect inset;
 				val = Mathf.Lerp(Health.GuiFiller.pixelInset.width, 0, 0.2f);
-				__temp_assign_32=Health.GuiFiller.pixelInset;
-				var __temp_assign_34 =val; var __temp_assign_35 =__temp_assign_34; __temp_assign_32.width=(__temp_assign_35);
-				Health.GuiFiller.pixelInset=(__temp_assign_33=__temp_assign_32);
+				inset = Health.GuiFiller.pixelInset;
+				inset.width = val;
+				Health.GuiFiller.pixelInset = inset;
 			}
 		} else{ ArrayCounter = 0; } }
 	}

@@ -25,7 +25,9 @@ public class SettingSliderValueSet : MonoBehaviour // public
 		// Maps the stored value to a slider x position; this must stay the inverse of the formula
 		// in FixedUpdate.
 		val = Min + PlayerPrefs.GetFloat(Prefs, Value)/(Max/(Max-Min))/MaxValue;
-		{Vector3 __temp_assign_25 =transform.position; var __temp_assign_26 =val; var __temp_assign_27 =__temp_assign_26; __temp_assign_25.x=(__temp_assign_27); transform.position=(__temp_assign_25);}
+		Vector3 position = transform.position;
+		position.x = val;
+		transform.position = position;
 	}
 	
 	public virtual void FixedUpdate()

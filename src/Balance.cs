@@ -91,9 +91,8 @@ public class Balance : MonoBehaviour
                 // good and removes the pitch torque.
                 if (((((Chest.position.z - transform.position.z) > 2) || ((Chest.position.z - transform.position.z) < -2)) || ((Chest.position.y - transform.position.y) < 0)))
                 {
-                    int ZeroX = 0;
                     Vector3 TorquePrev = Controller.relativeTorque;
-                    TorquePrev.x = ZeroX;
+                    TorquePrev.x = 0;
                     Controller.relativeTorque = TorquePrev;
                     IsHolding = false;
                 }

@@ -12,15 +12,13 @@ public class BloodFade : MonoBehaviour
     {
         ColorBright = Random.Range(0.7f, 1f);
         transform.parent.transform.parent = GameObject.FindGameObjectWithTag("ParticleCollector").transform;
-        float Red = ColorBright;
         Color Colors = renderer.material.color;
-        Colors.r = Red;
+        Colors.r = ColorBright;
         renderer.material.color = Colors;
         float Scalar = (ColorBright / 7f);
         Vector3 Scale = transform.localScale;
         Scale.x = Scalar;
         transform.localScale = Scale;
-        Scalar = (ColorBright / 7f);
         Scale = transform.localScale;
         Scale.z = Scalar;
         transform.localScale = Scale;

@@ -59,8 +59,6 @@ public class CameraControl : MonoBehaviour
 		RaycastHit hit = default(RaycastHit);
 		float distance;
 		Vector3 localPosition;
-		int defaultDistance;
-		Vector3 localPosition2;
 		// Casts up to 5 units from the pivot toward the camera; a hit pulls the camera in so
 		// geometry does not block the view.
 		if (Physics.Raycast(transform.position, (MainCamera.transform.position - transform.position) / Vector3.Distance(MainCamera.transform.position, transform.position), out hit, 5, (int)CameraDebugRaycastMask)) {
@@ -70,10 +68,9 @@ public class CameraControl : MonoBehaviour
 			localPosition.z = distance;
 			MainCamera.transform.localPosition = localPosition;
 		} else {
-			defaultDistance = 5;
-			localPosition2 = MainCamera.transform.localPosition;
-			localPosition2.z = defaultDistance;
-			MainCamera.transform.localPosition = localPosition2;
+			localPosition = MainCamera.transform.localPosition;
+			localPosition.z = 5;
+			MainCamera.transform.localPosition = localPosition;
 		}
 		if (Smart) {
 			// Adds 0.5 per step, so the sample point TargetBuff1 refreshes every second physics

@@ -44,16 +44,13 @@ public class Controls : MonoBehaviour
 	{
 		// Each step first resets chest and legs to idle forces; Forwards or Backwards, called
 		// afterwards, override them for this step only.
-		float chestForce = ChestStartingForce;
-		Vector3 force = Chest.constantForce.force;
-		int legsForce;
-		Vector3 force2;
-		force.z = chestForce;
-		Chest.constantForce.force = force;
-		legsForce = 0;
-		force2 = LegsRoot.constantForce.force;
-		force2.z = legsForce;
-		LegsRoot.constantForce.force = force2;
+		Vector3 chestForce = Chest.constantForce.force;
+		Vector3 legsForce;
+		chestForce.z = ChestStartingForce;
+		Chest.constantForce.force = chestForce;
+		legsForce = LegsRoot.constantForce.force;
+		legsForce.z = 0;
+		LegsRoot.constantForce.force = legsForce;
 		// Debug color: red is 1/d² - 1, so at distance 1 it is 0 and it rises as the hand nears
 		// the chest.
 		Debug.DrawLine(Primary.position, Chest.position, new Color((1 / Vector3.Distance(Primary.position, Chest.position) * (1 / Vector3.Distance(Primary.position, Chest.position))) - 1, 0, 1));
@@ -79,16 +76,13 @@ public class Controls : MonoBehaviour
 		// Movement is only applied while the legs report standing, so a fallen fighter cannot
 		// drive itself.
 		if (LegsBalance.IsStanding) {
-			float chestForce = -Strength;
-			Vector3 force = Chest.constantForce.force;
-			float legsForce;
-			Vector3 force2;
-			force.z = chestForce;
-			Chest.constantForce.force = force;
-			legsForce = -Strength;
-			force2 = LegsRoot.constantForce.force;
-			force2.z = legsForce;
-			LegsRoot.constantForce.force = force2;
+			Vector3 chestForce = Chest.constantForce.force;
+			Vector3 legsForce;
+			chestForce.z = -Strength;
+			Chest.constantForce.force = chestForce;
+			legsForce = LegsRoot.constantForce.force;
+			legsForce.z = -Strength;
+			LegsRoot.constantForce.force = legsForce;
 			Debug.DrawLine(Chest.position, new Vector3(Chest.position.x, Chest.position.y, Chest.position.z + (-Strength / 20)), Color.green);
 		}
 	}
@@ -96,16 +90,13 @@ public class Controls : MonoBehaviour
 	public virtual void Forwards()
 	{
 		if (LegsBalance.IsStanding) {
-			float chestForce = Strength;
-			Vector3 force = Chest.constantForce.force;
-			float legsForce;
-			Vector3 force2;
-			force.z = chestForce;
-			Chest.constantForce.force = force;
-			legsForce = Strength;
-			force2 = LegsRoot.constantForce.force;
-			force2.z = legsForce;
-			LegsRoot.constantForce.force = force2;
+			Vector3 chestForce = Chest.constantForce.force;
+			Vector3 legsForce;
+			chestForce.z = Strength;
+			Chest.constantForce.force = chestForce;
+			legsForce = LegsRoot.constantForce.force;
+			legsForce.z = Strength;
+			LegsRoot.constantForce.force = legsForce;
 			Debug.DrawLine(Chest.position, new Vector3(Chest.position.x, Chest.position.y, Chest.position.z + (Strength / 20)), Color.green);
 		}
 	}

@@ -60,9 +60,8 @@ public class PlayerHealth : MonoBehaviour
             // per round.
             if ((Won != true))
             {
-                int BufferW = 0;
                 Rect InsetBuffer = GuiFiller.pixelInset;
-                InsetBuffer.width = BufferW;
+                InsetBuffer.width = 0;
                 GuiFiller.pixelInset = InsetBuffer;
                 Health = 0;
                 Legs.IsHolding = false;

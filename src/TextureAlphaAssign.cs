@@ -24,14 +24,10 @@ public class TextureAlphaAssign : MonoBehaviour
 		// nothing.
 		if (MainTexture.width == TextureAlpha.width && MainTexture.height == TextureAlpha.height) {
 			Texture2D combined = new Texture2D(MainTexture.width, MainTexture.height, TextureFormat.ARGB32, false);
-			Color[] mainPixels = null;
-			Color[] alphaPixels = null;
-			Color[] resultPixels = null;
-			mainPixels = MainTexture.GetPixels();
-			alphaPixels = TextureAlpha.GetPixels();
-			int i = default(int);
-			resultPixels = new Color[mainPixels.Length];
-			for (; i < mainPixels.Length; i++) {
+			Color[] mainPixels = MainTexture.GetPixels();
+			Color[] alphaPixels = TextureAlpha.GetPixels();
+			Color[] resultPixels = new Color[mainPixels.Length];
+			for (int i = 0; i < mainPixels.Length; i++) {
 				// The alpha texture's grayscale becomes the alpha: a white pixel gives 1, black
 				// gives 0.
 				resultPixels[i] = new Color(mainPixels[i].r, mainPixels[i].g, mainPixels[i].b, alphaPixels[i].grayscale);

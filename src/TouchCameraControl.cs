@@ -71,9 +71,8 @@ public class TouchCameraControl : MonoBehaviour
         }
         else
         {
-            int BuffZ = 5;
             Vector3 Pos = MainCamera.transform.localPosition;
-            Pos.z = BuffZ;
+            Pos.z = 5;
             MainCamera.transform.localPosition = Pos;
         }
         // Smart mode samples how far the target moved over two steps, adding 0.1 so TargetVelocity

@@ -61,7 +61,7 @@ public class CameraControl : MonoBehaviour
 		Vector3 localPosition;
 		// Casts up to 5 units from the pivot toward the camera; a hit pulls the camera in so
 		// geometry does not block the view.
-		if (Physics.Raycast(transform.position, (MainCamera.transform.position - transform.position) / Vector3.Distance(MainCamera.transform.position, transform.position), out hit, 5, (int)CameraDebugRaycastMask)) {
+		if (Physics.Raycast(transform.position, (MainCamera.transform.position - transform.position) / Vector3.Distance(MainCamera.transform.position, transform.position), out hit, 5, CameraDebugRaycastMask)) {
 			// The 0.2 margin keeps the camera just in front of the hit surface.
 			distance = hit.distance - 0.2f;
 			localPosition = MainCamera.transform.localPosition;

@@ -16,7 +16,7 @@ public class CameraTouchConv : MonoBehaviour // public
 				hit=new RaycastHit();
 				// Casts from the camera's own position along the touch ray direction, so the ray
 				// starts at the camera, not at the near-plane point of the touch.
-				if(((Physics.Raycast(transform.position,camera.ScreenPointToRay(Input.GetTouch(TouchArray).position).direction,out hit,float.PositiveInfinity,((int)(RaycastMask)))))){
+				if(((Physics.Raycast(transform.position,camera.ScreenPointToRay(Input.GetTouch(TouchArray).position).direction,out hit,float.PositiveInfinity,RaycastMask)))){
 					hit.transform.gameObject.SendMessage("OnTouchStay");
 					if((((Input.GetTouch(TouchArray).phase == TouchPhase.Began)))) { hit.transform.gameObject.SendMessage("OnTouchDown"); }
 					if((((Input.GetTouch(TouchArray).phase == TouchPhase.Ended) || (Input.GetTouch(TouchArray).phase == TouchPhase.Canceled)))) { hit.transform.gameObject.SendMessage("OnTouchUp"); }

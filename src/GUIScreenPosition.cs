@@ -20,19 +20,19 @@ public class GUIScreenPosition : MonoBehaviour
 	public virtual void Awake ()
 	{
 		var newRect = guiTexture.pixelInset;
-		newRect.x = (float) screenPosX * Screen.width;
+		newRect.x = screenPosX * Screen.width;
 		guiTexture.pixelInset = newRect;
 
 		newRect = guiTexture.pixelInset;
-		newRect.y = (float) screenPosY * Screen.height;
+		newRect.y = screenPosY * Screen.height;
 		guiTexture.pixelInset = newRect;
 		
 		newRect = guiTexture.pixelInset;
-		newRect.width = (float) Screen.width * screenSizeX;
+		newRect.width = Screen.width * screenSizeX;
 		guiTexture.pixelInset = newRect;
 		
 		newRect = guiTexture.pixelInset;
-		newRect.height = (float) Screen.height * screenSizeY;
+		newRect.height = Screen.height * screenSizeY;
 		guiTexture.pixelInset = newRect;
 	}
 
@@ -44,19 +44,19 @@ public class GUIScreenPosition : MonoBehaviour
 		if (Dynamic == true)
 		{
 			var newRect = guiTexture.pixelInset;
-			newRect.x = (float) screenPosX * Screen.width;
+			newRect.x = screenPosX * Screen.width;
 			guiTexture.pixelInset = newRect;
 
 			newRect = guiTexture.pixelInset;
-			newRect.y = (float) screenPosY * Screen.height;
+			newRect.y = screenPosY * Screen.height;
 			guiTexture.pixelInset = newRect;
 			
 			newRect = guiTexture.pixelInset;
-			newRect.width = (float) Screen.width * screenSizeX;
+			newRect.width = Screen.width * screenSizeX;
 			guiTexture.pixelInset = newRect;
 			
 			newRect = guiTexture.pixelInset;
-			newRect.height = (float) Screen.height * screenSizeY;
+			newRect.height = Screen.height * screenSizeY;
 			guiTexture.pixelInset = newRect;
 		}
 	}

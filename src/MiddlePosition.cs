@@ -25,7 +25,7 @@ public class MiddlePosition : MonoBehaviour // public
 		if(((Counter == Targets.Length))){
 			// Divides by Targets.Length plus 1 because Position keeps last frame's average as an
 			// extra term, which smooths the centre over frames.
-			Position = Position/(float)(Targets.Length + 1);
+			Position = Position/(Targets.Length + 1);
 			transform.position = Vector3.SmoothDamp(transform.position, Position, ref Velocity, SmoothTime);
 			Counter = 0;
 		}

@@ -14,7 +14,7 @@ public class MoveRigidbody : MonoBehaviour
 	public bool		 				AutoCheck;
 	public float	 				Strength;
 	private float					Distance;
-	private int						TouchArray;
+	private int						TouchIndex;
 	/// <summary>
 	/// Holds one grabbed body per touch index.
 	/// </summary>
@@ -37,41 +37,41 @@ public class MoveRigidbody : MonoBehaviour
 
 	public virtual void Update () 
 	{
-		var body = new RaycastHit();
+		var hit = new RaycastHit();
 		
 		if (IsHandheld == true)
 		{			
 			if (Input.touchCount > 0)
 			{
-				// TouchArray is a field that resumes from its last value and is reset after the
+				// TouchIndex is a field that resumes from its last value and is reset after the
 				// loop.
-				for (; TouchArray < Input.touches.Length; TouchArray++)
+				for (; TouchIndex < Input.touches.Length; TouchIndex++)
 				{
-					if (Physics.Raycast(camera.transform.position, camera.ScreenPointToRay(Input.GetTouch(TouchArray).position).direction, out body, Mathf.Infinity, RaycastMask))
-						if (Input.GetTouch(TouchArray).phase == TouchPhase.Began)
-							if (body.rigidbody != null)
+					if (Physics.Raycast(camera.transform.position, camera.ScreenPointToRay(Input.GetTouch(TouchIndex).position).direction, out hit, Mathf.Infinity, RaycastMask))
+						if (Input.GetTouch(TouchIndex).phase == TouchPhase.Began)
+							if (hit.rigidbody != null)
 							{
 								// Grabbed bodies are made non-kinematic so velocity moves them.
-								body.rigidbody.isKinematic = false;
+								hit.rigidbody.isKinematic = false;
 								// Touches that grabbed nothing hold an empty place, so each body stays at its
 								// touch's index.
-								while (Currents.Count < TouchArray) Currents.Add(null);
-								Currents.Insert(TouchArray, body.rigidbody);
+								while (Currents.Count < TouchIndex) Currents.Add(null);
+								Currents.Insert(TouchIndex, hit.rigidbody);
 								// One Distance is shared by all touches, so the latest grab sets
 								// it for every touch.
-								Distance = Vector3.Distance(transform.position, body.transform.position);
+								Distance = Vector3.Distance(transform.position, hit.transform.position);
 							}
 						
-					if (Currents.Count > TouchArray && Currents[TouchArray] != null)
-						Currents[TouchArray].velocity = ((transform.position + (camera.ScreenPointToRay(Input.GetTouch(TouchArray).position).direction * Distance)) - Currents[TouchArray].transform.position) * Strength;
+					if (Currents.Count > TouchIndex && Currents[TouchIndex] != null)
+						Currents[TouchIndex].velocity = ((transform.position + (camera.ScreenPointToRay(Input.GetTouch(TouchIndex).position).direction * Distance)) - Currents[TouchIndex].transform.position) * Strength;
 					
-					if (Input.GetTouch(TouchArray).phase == TouchPhase.Ended || Input.GetTouch(TouchArray).phase == TouchPhase.Canceled)
-						if (Currents.Count > TouchArray)
-							Currents.Remove(Currents[TouchArray]);
+					if (Input.GetTouch(TouchIndex).phase == TouchPhase.Ended || Input.GetTouch(TouchIndex).phase == TouchPhase.Canceled)
+						if (Currents.Count > TouchIndex)
+							Currents.Remove(Currents[TouchIndex]);
 				}
 				
-				if (TouchArray >= Input.touches.Length)
-					TouchArray = 0;
+				if (TouchIndex >= Input.touches.Length)
+					TouchIndex = 0;
 			}
 		}
 		else
@@ -79,13 +79,13 @@ public class MoveRigidbody : MonoBehaviour
 			// Holding the button keeps the body following. A new body is picked only on the frame
 			// of the press.
 			if (Input.GetKey("mouse 0"))
-				if (Physics.Raycast(camera.transform.position, camera.ScreenPointToRay(Input.mousePosition).direction, out body, Mathf.Infinity, RaycastMask))
+				if (Physics.Raycast(camera.transform.position, camera.ScreenPointToRay(Input.mousePosition).direction, out hit, Mathf.Infinity, RaycastMask))
 					if (Input.GetKeyDown("mouse 0"))
-						if (body.rigidbody != null)
+						if (hit.rigidbody != null)
 						{
-							body.rigidbody.isKinematic = false;
-							Current = body.rigidbody;
-							Distance = Vector3.Distance(transform.position, body.transform.position);
+							hit.rigidbody.isKinematic = false;
+							Current = hit.rigidbody;
+							Distance = Vector3.Distance(transform.position, hit.transform.position);
 						}
 			
 			if (Current != null)

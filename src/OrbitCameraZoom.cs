@@ -36,16 +36,16 @@ public class OrbitCameraZoom : MonoBehaviour
 	
 	public virtual void Update ()
 	{
-		var ray = new RaycastHit();
+		var hit = new RaycastHit();
 		// Casts from the pivot outward toward the camera, as far as Zoom and the 0.3 clearance, to find
 		// what lies between.
-		var Ray = new Ray(CameraTransform.position + -(CameraTransform.position - transform.position), (CameraTransform.position - transform.position));
+		var ray = new Ray(CameraTransform.position + -(CameraTransform.position - transform.position), (CameraTransform.position - transform.position));
 		
-		if (Physics.Raycast(Ray, out ray, Zoom + 0.3F, RayMask) == true)
+		if (Physics.Raycast(ray, out hit, Zoom + 0.3F, RayMask) == true)
 		{
 			// Stops 0.3 units short of the hit so the camera stays in front of the surface.
-			CurrentZoom = ray.distance - 0.3f;
-			Debug.DrawLine(transform.position, ray.point);
+			CurrentZoom = hit.distance - 0.3f;
+			Debug.DrawLine(transform.position, hit.point);
 		}
 		else
 			CurrentZoom = Zoom;

@@ -58,13 +58,13 @@ public class FoulWatcher : MonoBehaviour
 					// Player 1 going down credits index 1's save key and win index 1, so indices
 					// here name the winner.
 					PlayerPrefs.SetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Player", 1), "Deaths"), Legs1.Health.Deaths);
-					Legs1.Health.DeathsIndicator.text = RuntimeServices.op_Addition((PlayerPrefs.GetInt("Language", 0) == 1 || PlayerPrefs.GetString("Language") == "Russian") ? "Побед: " : "Wins: ", Legs1.Health.Deaths.ToString("0"));
+					Legs1.Health.DeathsIndicator.text = RuntimeServices.op_Addition(GameManager.RussianChosen() ? "Побед: " : "Wins: ", Legs1.Health.Deaths.ToString("0"));
 					Manager.Win(1, Legs1.Health.Deaths >= 5);
 				}
 				if (!(Legs2.Health.Health > 0)) {
 					Legs2.Health.Deaths = Legs2.Health.Deaths + 1;
 					PlayerPrefs.SetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Player", 0), "Deaths"), Legs2.Health.Deaths);
-					Legs2.Health.DeathsIndicator.text = RuntimeServices.op_Addition((PlayerPrefs.GetInt("Language", 0) == 1 || PlayerPrefs.GetString("Language") == "Russian") ? "Побед: " : "Wins: ", Legs2.Health.Deaths.ToString("0"));
+					Legs2.Health.DeathsIndicator.text = RuntimeServices.op_Addition(GameManager.RussianChosen() ? "Побед: " : "Wins: ", Legs2.Health.Deaths.ToString("0"));
 					Manager.Win(0, Legs2.Health.Deaths >= 5);
 				}
 			}

@@ -46,6 +46,15 @@ public class GameManager : MonoBehaviour
 	}
 
 	/// <summary>
+	/// Russian is chosen when Language holds the int 1 (StaticLanguageSwitch) or the string
+	/// "Russian" (LanguageSwitch).
+	/// </summary>
+	public static bool RussianChosen()
+	{
+		return 1 == PlayerPrefs.GetInt("Language", 0) || PlayerPrefs.GetString("Language") == "Russian";
+	}
+
+	/// <summary>
 	/// Player indexes Players and PlayersEng, so both arrays need an entry for every value passed,
 	/// 0 to 3.
 	/// </summary>
@@ -53,7 +62,7 @@ public class GameManager : MonoBehaviour
 	{
 		// Set guards against a second call declaring another winner for the same round.
 		if (!Set) {
-			if (1 == PlayerPrefs.GetInt("Language", 0) || PlayerPrefs.GetString("Language") == "Russian") WinText.guiText.text = Players[Player]; else WinText.guiText.text = PlayersEng[Player];
+			if (RussianChosen()) WinText.guiText.text = Players[Player]; else WinText.guiText.text = PlayersEng[Player];
 			WinText.SetActive(true);
 			Control1.enabled = false;
 			Control2.enabled = false;

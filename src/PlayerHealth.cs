@@ -27,7 +27,7 @@ public class PlayerHealth : MonoBehaviour
         // must start at full width.
         FillerStartingWidth = GuiFiller.pixelInset.width;
         Deaths = PlayerPrefs.GetInt((("Player" + OpponentID.ToString("0")) + "Deaths"), Deaths);
-        if(PlayerPrefs.GetInt("Language", 0) == 1 || PlayerPrefs.GetString("Language") == "Russian")
+        if(GameManager.RussianChosen())
 		{
 			DeathsIndicator.text = ("Побед: " + Deaths.ToString("0"));
 		}
@@ -85,7 +85,7 @@ public class PlayerHealth : MonoBehaviour
             {
                 Deaths += 1;
                 PlayerPrefs.SetInt((("Player" + OpponentID.ToString("0")) + "Deaths"), Deaths);
-                if(PlayerPrefs.GetInt("Language", 0) == 1 || PlayerPrefs.GetString("Language") == "Russian")
+                if(GameManager.RussianChosen())
 				{
 					DeathsIndicator.text = ("Побед: " + Deaths.ToString("0"));
 				}
